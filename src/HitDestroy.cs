@@ -21,6 +21,7 @@ public class HitDestroy : MonoBehaviour {
         {
             highScore = PlayerPrefs.GetInt("HighScore");
         }
+        TotalCoin = PlayerPrefs.GetInt("Coin");
         StartCoroutine(ScoreAdd());
     }
     /// <summary>
