@@ -39,8 +39,6 @@ public class AtmospehreScript : MonoBehaviour {
         {
             TempoRestante += Time.deltaTime;
         }
-        // TempoRestante is never reset, so after the first twenty seconds any later activation is
-        // switched off on the next frame.
         if(TempoRestante > timeToStay)
         {
             AtmosphereCollider.SetActive(false);
@@ -56,6 +54,7 @@ public class AtmospehreScript : MonoBehaviour {
 
     public void CallAtmosphere()
     {
+        TempoRestante = 0;
         Atmosphere.enabled = true;
         AtmosphereCollider.SetActive(true);
         PlayerPrefs.SetInt("SimpleShield", 0);

@@ -11,8 +11,8 @@ public class BallControl : MonoBehaviour {
     public Color colorToChange;
 
 	/// <summary>
-	/// This pins the object to an ellipse around the origin. The direction from circleCentre is
-	/// scaled by radius per axis, but the result is not moved back by circleCentre.
+	/// This pins the object to an ellipse around circleCentre: the direction from circleCentre is
+	/// scaled by radius per axis.
 	/// </summary>
 	void Update ()
     {
@@ -20,7 +20,7 @@ public class BallControl : MonoBehaviour {
 
         offset.Normalize();
         offset = Vector3.Scale(offset, radius);
-        transform.position = offset;
+        transform.position = circleCentre + offset;
     }
 
     /// <summary>

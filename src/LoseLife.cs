@@ -62,28 +62,28 @@ public class LoseLife : MonoBehaviour
     void FixedUpdate()
     {
 
-        if (valuellifes == 1)
+        if (valuellifes == 1 && life1 != null)
         {
 
             Instantiate(explosionLifes, life1.transform.position, transform.rotation);
             Destroy(life1);
         }
 
-        if (valuellifes == 2)
+        if (valuellifes == 2 && life2 != null)
         {
             Instantiate(explosionLifes, life2.transform.position, transform.rotation);
 
             Destroy(life2);
         }
 
-        if (valuellifes == 3)
+        if (valuellifes == 3 && life3 != null)
         {
             Instantiate(explosionLifes, life3.transform.position, transform.rotation);
             Destroy(life3);
         }
 
         // The fourth marker only exists in play at difficulty 2, so it is removed only there.
-        if (valuellifes == 4 && dificuldade == 2)
+        if (valuellifes == 4 && dificuldade == 2 && life4 != null)
         {
             Instantiate(explosionLifes, life4.transform.position, transform.rotation);
             Destroy(life4);

@@ -129,12 +129,18 @@ public class GameTests
         Assert.Contains("text HitDestroy.Score: 2", screen);
         Assert.Contains("pref Coin = 2", screen);
         Assert.Contains("audio HitDestroy.CoinSound volume 0 played", screen);
+
+        UnityEngine.Object.FindObjectOfType<BallControl>().circleCentre = new UnityEngine.Vector3(0, 1, 0);
+        Play("drag 0 9", "wait 0.1");
+        Assert.Contains("object Ball at (0.00, 7.00, 0.00)", Show());
     }
 
     // Job 6
     [Fact]
     public void EachHitTakesAMarkerAndTheThirdEndsTheGame()
     {
+        var errors = new StringWriter();
+        Console.SetError(errors);
         Play("click ChangeScene.GoToScene 1", "wait 5.3");
         var screen = Show();
         Assert.DoesNotContain("object LoseLife.life1 ", screen);
@@ -147,6 +153,7 @@ public class GameTests
         Assert.DoesNotContain("canvas LoseLife.NewHS", screen);
         Play("wait 5");
         Assert.Equal(screen, Show());
+        Assert.Equal("", errors.ToString());
     }
 
     [Fact]
@@ -188,6 +195,8 @@ public class GameTests
         screen = Show();
         Assert.DoesNotContain("image AtmospehreScript.Atmosphere", screen);
         Assert.DoesNotContain("object AtmospehreScript.AtmosphereCollider", screen);
+        Play("click ChangeScene.GiveShield", "click AtmospehreScript.CallAtmosphere", "wait 1");
+        Assert.Contains("object AtmospehreScript.AtmosphereCollider ", Show());
     }
 
     // Job 8

@@ -29,6 +29,13 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t = 0f) => SceneManager.Destroy((GameObject)obj, t);
 
         public static T FindObjectOfType<T>() where T : Object => SceneManager.Live().OfType<T>().FirstOrDefault();
+
+        /// <summary>A destroyed object equals null, as in Unity.</summary>
+        public static bool operator ==(Object a, Object b) => ReferenceEquals(Alive(a), Alive(b));
+        public static bool operator !=(Object a, Object b) => !(a == b);
+        static Object Alive(Object obj) => obj is GameObject gameObject && gameObject.destroyed ? null : obj;
+        public override bool Equals(object obj) => base.Equals(obj);
+        public override int GetHashCode() => base.GetHashCode();
     }
 
     public class GameObject : Object

@@ -38,6 +38,7 @@ namespace UnityEngine.SceneManagement
             doomed.Clear();
             touching.Clear();
             pendingLevel = -1;
+            lastError = null;
             Application.loadedLevel = level;
             building = true;
             sceneBuilder(level);
