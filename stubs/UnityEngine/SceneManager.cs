@@ -15,7 +15,8 @@ namespace UnityEngine.SceneManagement
 
         /// <summary>Set by the host: builds scene n's objects and wires their fields.</summary>
         public static Action<int> sceneBuilder;
-        /// <summary>The live objects of the loaded scene; an asset taken out of it is not live.</summary>
+        /// <summary>The live objects of the loaded scene; an asset taken out of it is not live, and a
+        /// destroyed object leaves it.</summary>
         public static readonly List<GameObject> objects = new List<GameObject>();
 
         class Routine { public MonoBehaviour owner; public IEnumerator body; public int frame; public float time; }
@@ -82,7 +83,7 @@ namespace UnityEngine.SceneManagement
         }
 
         internal static IEnumerable<Component> Live() =>
-            objects.Where(o => o.activeSelf && !o.destroyed).SelectMany(o => o.GetComponents<Component>());
+            objects.Where(o => o.activeSelf).SelectMany(o => o.GetComponents<Component>());
 
         internal static void Awake(GameObject gameObject)
         {
@@ -133,7 +134,7 @@ namespace UnityEngine.SceneManagement
         static void Broadcast(string method)
         {
             foreach (var script in Live().OfType<MonoBehaviour>().ToArray())
-                if (script.started && script.enabled && script.gameObject.activeSelf && !script.gameObject.destroyed)
+                if (script.started && script.enabled && script.gameObject.activeSelf)
                     Send(script, method);
         }
 
