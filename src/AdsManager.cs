@@ -9,8 +9,8 @@ using UnityEngine.Advertisements;
 /// </summary>
 public class AdsManager : MonoBehaviour {
 
-    static public int counterForAds = 5;
-    static public int counterForAdsAward = 7;
+    static public int counterForAds = TimeLeft;
+    static public int counterForAdsAward = TimeLeftAward;
 
     const int TimeLeft = 5;
     const int TimeLeftAward = 7;
@@ -59,7 +59,7 @@ public class AdsManager : MonoBehaviour {
 
     public static void ResetCounter()
     {
-        counterForAds = 5;
+        counterForAds = TimeLeft;
     }
 
     IEnumerator WaitForAdd()
@@ -109,7 +109,7 @@ public class AdsManager : MonoBehaviour {
 
     public void ResetCounterAward()
     { 
-        counterForAdsAward = 7;
+        counterForAdsAward = TimeLeftAward;
     }
 
     void MakeAddVisible()
