@@ -99,8 +99,8 @@ public class GameController : MonoBehaviour {
             Vector3 spawnPosition1 = new Vector3(Random.Range(-spawnValues.x, spawnValues.x)-1, spawnValues.y -1, spawnValues.z);
             Vector3 spawnPosition2 = new Vector3(Random.Range(-spawnValues1.x, spawnValues1.x) +1, -spawnValues1.y +1, spawnValues1.z);
             Quaternion spawnRotation = Quaternion.identity;
-            coinInstntiate = Instantiate(coin, spawnPosition1, spawnRotation) as GameObject;
-            coinInstntiate = Instantiate(coin, spawnPosition2, spawnRotation) as GameObject;
+            coinInstntiate = Instantiate(coin, spawnPosition1, spawnRotation);
+            coinInstntiate = Instantiate(coin, spawnPosition2, spawnRotation);
         }
     }
 
@@ -120,8 +120,8 @@ public class GameController : MonoBehaviour {
                 Vector3 spawnPosition = new Vector3(Random.Range(-spawnValues.x, spawnValues.x), spawnValues.y, spawnValues.z);
                 Vector3 spawnPosition1 = new Vector3(Random.Range(-spawnValues1.x, spawnValues1.x), -spawnValues1.y, spawnValues1.z);
                 Quaternion spawnRotation = Quaternion.identity;
-                hazardInstantiated = Instantiate(hazard, spawnPosition, spawnRotation) as GameObject;
-                hazardInstantiated = Instantiate(hazard, spawnPosition1, spawnRotation) as GameObject;
+                hazardInstantiated = Instantiate(hazard, spawnPosition, spawnRotation);
+                hazardInstantiated = Instantiate(hazard, spawnPosition1, spawnRotation);
                 yield return new WaitForSeconds(delayTime);
             } yield return new WaitForSeconds(waveWait);
         }
