@@ -35,7 +35,6 @@ public class GameTests
 
     static GameController Game() => UnityEngine.Object.FindObjectOfType<GameController>();
 
-    // Job 1
     [Fact]
     public void MenuOpensScenesAndTheWebSite()
     {
@@ -53,7 +52,6 @@ public class GameTests
         Assert.StartsWith("level 3", Show());
     }
 
-    // Job 2
     [Fact]
     public void VolumeIsSavedRestoredAndSetOnTheGameSounds()
     {
@@ -64,7 +62,6 @@ public class GameTests
         Assert.Equal(0.4f, UnityEngine.Object.FindObjectOfType<ChangeScene>().slider.value);
     }
 
-    // Job 3
     [Fact]
     public void DifficultyIsSavedAndMovesTheEarthMarker()
     {
@@ -74,7 +71,6 @@ public class GameTests
         Assert.Contains("object Dificuldade.Earth at (3.00, 0.00, 0.00)", screen);
     }
 
-    // Job 4
     [Fact]
     public void AsteroidsFlyInPairsToTheCentreAndCoinsComeInPairs()
     {
@@ -115,7 +111,6 @@ public class GameTests
         Assert.Equal(0.7, Game().delayTime, 3);
     }
 
-    // Job 5
     [Fact]
     public void TheBallSmashesAsteroidsAndCatchesCoins()
     {
@@ -135,7 +130,6 @@ public class GameTests
         Assert.Contains("object Ball at (0.00, 7.00, 0.00)", Show());
     }
 
-    // Job 6
     [Fact]
     public void EachHitTakesAMarkerAndTheThirdEndsTheGame()
     {
@@ -171,7 +165,6 @@ public class GameTests
         Assert.Contains("canvas LoseLife.NewHS", screen);
     }
 
-    // Job 7
     [Fact]
     public void AnOwnedShieldRaisesTheAtmosphereForTwentySeconds()
     {
@@ -199,7 +192,6 @@ public class GameTests
         Assert.Contains("object AtmospehreScript.AtmosphereCollider ", Show());
     }
 
-    // Job 8
     [Fact]
     public void ExplosionsClearThemselvesAfterTenSeconds()
     {
@@ -215,7 +207,6 @@ public class GameTests
         Assert.All(explosions, explosion => Assert.DoesNotContain(explosion, screen));
     }
 
-    // Job 9
     [Fact]
     public void ThePlanetScreenShowsOneWorldAndPaintsLockedOnesDark()
     {
@@ -238,7 +229,6 @@ public class GameTests
         Assert.Contains("text ChoosePlanet.NumberCoins: 66", screen);
     }
 
-    // Job 10
     [Fact]
     public void BuyingAWorldTakesItsPriceOrOpensTheShop()
     {
@@ -269,7 +259,6 @@ public class GameTests
         Assert.Contains("pref Coin = 0", screen);
     }
 
-    // Job 11
     [Fact]
     public void TheShopSellsShields()
     {
@@ -302,7 +291,6 @@ public class GameTests
         Assert.DoesNotContain("image BuyShield.BgAttention", Show());
     }
 
-    // Job 12
     [Fact]
     public void AnAdComesOnTheFifthGameAndAFiveCoinRewardOnTheSeventh()
     {
